@@ -23,16 +23,16 @@ public class HezapIncentivizedAD : MonoBehaviour
 			if (adState.Equals("incentivized_result_complete")) {
 				// The user has watched the entire video and is entitled to a reward.
 				if (is_Videforlevel) {
-					// Case 3 stores 4. Any other level_number unlocks nothing, but the flags below
-					// are still cleared.
-					switch (level_number) {
+					// Missions.watch_videoPanel sets unity_video.level_number; it unlocks mission
+					// level_number + 1. Any other value unlocks nothing, but the flags below are still cleared.
+					switch (unity_video.level_number) {
 					case 1:
-						PlayerPrefs.SetInt ("Unlockedmissions", 1);
+						PlayerPrefs.SetInt ("Unlockedmissions", 2);
 						Missions.instance.close_videoPanel ();
 						Missions.instance.refresh_level_locked ();
 						break;
 					case 2:
-						PlayerPrefs.SetInt ("Unlockedmissions", 2);
+						PlayerPrefs.SetInt ("Unlockedmissions", 3);
 						Missions.instance.close_videoPanel ();
 						Missions.instance.refresh_level_locked ();
 

@@ -69,6 +69,7 @@ public class unity_video : MonoBehaviour {
         if (Advertisement.isReady(zone))
         {
             Advertisement.Show(zone, options);
+            StartCoroutine(WaitForAd());
         }
     }
     private void AdCallbackhandler(ShowResult result)

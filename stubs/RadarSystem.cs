@@ -1,0 +1,6 @@
+// Stand-in for the flight-and-weapons kit's RadarSystem: a component that the scripts only switch on and off.
+using UnityEngine;
+
+public class RadarSystem : MonoBehaviour
+{
+}
