@@ -191,7 +191,7 @@ public static class Host
     static void Show(GameObject go, string indent)
     {
         Console.WriteLine(indent + go.name + (go.activeSelf ? "" : " (inactive)") + (go.tag == "Untagged" ? "" : " [" + go.tag + "]")
-            + " at " + go.transform.position);
+            + " at " + go.transform.position + " rot " + go.transform.eulerAngles);
         foreach (Component c in go.GetComponents<Component>())
         {
             string line = c is Text ? "text \"" + ((Text)c).text + "\"" : c is Image ? "sprite " + Describe(((Image)c).sprite)

@@ -46,7 +46,8 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray())
-                MarkDestroyed(go);
+                if (go.transform.parent == null)
+                    DestroyNow(go);
             objects.Clear(); scripts.Clear(); bodies.Clear(); invokes.Clear(); routines.Clear();
             doomed.Clear(); loads.Clear(); later.Clear(); scenes.Clear(); keysDown.Clear(); axes.Clear();
             Physics.contacts.Clear();
