@@ -63,4 +63,22 @@ public class AdsTests
         Game.Do("press InappPurchases Purchase speed_booster", "frames 3");
         Assert.Equal(1f, PlayerPrefs.GetFloat("SpeedBoost"));
     }
+
+    [Fact]
+    public void ATestPurchaseGrantsTheProductNumberChosenBeforeIt()
+    {
+        Game.Start("mainmenu");
+        InappPurchases.is_inappTest = true;
+        try
+        {
+            Game.Do("frames 1", "press InappPurchases purchase_cash_bundle1_no");
+            OpenIAB.TestOnlyPayNext();
+            Game.Do("press InappPurchases Purchase cash_50000", "frames 3");
+        }
+        finally
+        {
+            InappPurchases.is_inappTest = false;
+        }
+        Assert.Equal(150000, Game.Pref("cash"));
+    }
 }

@@ -27,6 +27,18 @@ public class LevelTests
     }
 
     [Fact]
+    public void YawStopsNearFortyDegreesUnlessTurningBack()
+    {
+        Game.Start("ChaseIt");
+        Game.Do("tilt 0 0 -1");
+        AccelerometerCalibrator.Calliberate();
+        Game.Do("tilt 1 0 -1", "frames 55");
+        Assert.InRange(Game.At("Player").localEulerAngles.y, 38, 41);
+        Game.Do("tilt -1 0 -1", "frames 3");
+        Assert.InRange(Game.At("Player").localEulerAngles.y, 35, 38);
+    }
+
+    [Fact]
     public void HeightStaysBetweenLowerYAndUpperY()
     {
         Game.Start("ChaseIt");
@@ -189,8 +201,9 @@ public class LevelTests
         Assert.True(Game.Active("PauseMenu"));
         Assert.Contains(Game.Text("PauseTip"), Game.Get<Pause>("Plane").Tips);
         Assert.False(Game.Get<RadarSystem>("Player").enabled);
+        Game.Do("wait 0.35");
         Assert.Equal(1f, Time.timeScale);
-        Game.Do("wait 0.5");
+        Game.Do("wait 0.1");
         Assert.Equal(0f, Time.timeScale);
         Assert.False(Game.Active("Rotor"));
         Assert.True(SimpleRotation.shouldStop);

@@ -31,15 +31,15 @@ public class MissionTests
     [Fact]
     public void UnityVideoUnlocksOnlyTheNextLockedMission()
     {
-        Game.Start("missions", "Unlockedmissions", 2);
-        Game.Do("frames 1", "press Missions watch_videoPanel \"ChaseIt Two Enemies Level 4\"");
+        Game.Start("missions", "Unlockedmissions", 3);
+        Game.Do("frames 1", "press Missions watch_videoPanel \"ChaseIt Single Enemy Fast Motion\"");
         Assert.False(Game.Active("VideoPanel"));
-        Game.Do("press Missions watch_videoPanel \"ChaseIt Single Enemy Fast Motion\"");
+        Game.Do("press Missions watch_videoPanel \"ChaseIt Two Enemies Level 4\"");
         Assert.True(Game.Active("VideoPanel"));
         Game.Do("press UnityVideo show_RewardedVideo true", "frames 2");
-        Assert.Equal(3, Game.Pref("Unlockedmissions"));
+        Assert.Equal(4, Game.Pref("Unlockedmissions"));
         Assert.False(Game.Active("VideoPanel"));
-        Assert.False(Game.Active("Lock3"));
+        Assert.False(Game.Active("Lock4"));
     }
 
     [Fact]
