@@ -33,8 +33,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-
         public void Play() { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }

@@ -449,7 +449,7 @@ namespace UnityEngine
             }
         }
 
-        internal static Object Clone(Object original, Vector3 position, Quaternion rotation, bool place)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -462,11 +462,8 @@ namespace UnityEngine
                 if (pair.Key is Component && !(pair.Key is Transform))
                     CopyFields((Component)pair.Key, (Component)pair.Value, map);
             copy.name = source.name + "(Clone)";
-            if (place)
-            {
-                copy.transform.position = position;
-                copy.transform.rotation = rotation;
-            }
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             if (!building)
                 AwakePass(Tree(copy));
             return map[original];

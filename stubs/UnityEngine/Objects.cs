@@ -30,11 +30,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Engine.Clone(original, position, rotation, true);
-        }
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Engine.Clone(original, Vector3.zero, Quaternion.identity, false);
+            return Engine.Clone(original, position, rotation);
         }
         public static void Destroy(Object obj) { Engine.Destroy(obj, false); }
         public static void DestroyImmediate(Object obj) { Engine.Destroy(obj, true); }
@@ -51,7 +47,6 @@ namespace UnityEngine
         internal bool self = true, prefab, keep;
         readonly Transform t;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -64,12 +59,10 @@ namespace UnityEngine
 
         public string tag { get; set; }
         public Transform transform { get { return t; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return self; } }
         public bool activeInHierarchy { get { return self && (t.parent == null || t.parent.gameObject.activeInHierarchy); } }
 
         public void SetActive(bool value) { Engine.SetActive(this, value); }
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T GetComponent<T>() where T : Component
         {
@@ -136,10 +129,6 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-        public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            go.SendMessage(methodName, options);
-        }
         public void BroadcastMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             go.BroadcastMessage(methodName, options);
@@ -178,8 +167,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
         public Transform root { get { return parentT == null ? this : parentT.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public void SetParent(Transform p, bool worldPositionStays = true)

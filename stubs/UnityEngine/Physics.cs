@@ -93,7 +93,6 @@ namespace UnityEngine
         public ContactPoint[] contacts;
 
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit
@@ -101,8 +100,6 @@ namespace UnityEngine
         public Vector3 point;
         public float distance;
         public Collider collider;
-
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics

@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float time { get { return (float)(Engine.inFixed ? Engine.fixedTime : Engine.time); } }
         public static float deltaTime { get { return Engine.inFixed ? fixedDeltaTime : Engine.deltaTime; } }
         public static float timeScale { get; set; } = 1;
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public static class Screen
@@ -58,8 +57,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteAll() { values.Clear(); }
         public static void Save() { Engine.SavePrefs(); }
     }
 
