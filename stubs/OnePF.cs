@@ -59,7 +59,6 @@ namespace OnePF
         internal static void PurchaseSucceeded(Purchase purchase) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase); }
         internal static void PurchaseFailed(int errorCode, string message) { if (purchaseFailedEvent != null) purchaseFailedEvent(errorCode, message); }
         internal static void ConsumeSucceeded(Purchase purchase) { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(purchase); }
-        internal static void ConsumeFailed(string error) { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); }
     }
 
     public static class OpenIAB
@@ -96,10 +95,8 @@ namespace OnePF
         {
             Engine.Later(() =>
             {
-                if (inventory.purchases.Remove(purchase.Sku))
-                    OpenIABEventManager.ConsumeSucceeded(purchase);
-                else
-                    OpenIABEventManager.ConsumeFailed("not owned: " + purchase.Sku);
+                inventory.purchases.Remove(purchase.Sku);
+                OpenIABEventManager.ConsumeSucceeded(purchase);
             });
         }
 

@@ -399,23 +399,8 @@ namespace UnityEngine
         {
             if (!Object.Alive(obj))
                 return;
-            GameObject go = obj as GameObject;
-            if (go == null)
-            {
-                Component c = (Component)obj;
-                MonoBehaviour mb = c as MonoBehaviour;
-                if (mb != null && mb.awoken)
-                {
-                    if (mb.on && mb.go.activeInHierarchy)
-                        Send(mb, "OnDisable", null);
-                    Send(mb, "OnDestroy", null);
-                }
-                c.destroyed = true;
-                c.go.components.Remove(c);
-                scripts.Remove(mb);
-                bodies.Remove(c);
-            }
-            else if (immediate)
+            GameObject go = (GameObject)obj;
+            if (immediate)
                 DestroyNow(go);
             else if (!doomed.Contains(go))
                 doomed.Add(go);
@@ -451,7 +436,7 @@ namespace UnityEngine
 
         internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            GameObject source = (GameObject)original;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             bool wasBuilding = building;
             building = true;
@@ -466,7 +451,7 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             if (!building)
                 AwakePass(Tree(copy));
-            return map[original];
+            return copy;
         }
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)

@@ -36,8 +36,7 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj) { Engine.Destroy(obj, true); }
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-            go.transform.root.gameObject.keep = true;
+            ((GameObject)obj).transform.root.gameObject.keep = true;
         }
     }
 
