@@ -92,6 +92,8 @@ public static class Host
                 Engine.axes["Vertical"] = Number(w[2]);
                 break;
             case "tilt/3": Engine.acceleration = new Vector3(Number(w[1]), Number(w[2]), Number(w[3])); break;
+            case "platform/1": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), w[1], true); break;
+            case "ad/1": Engine.adResult = (UnityEngine.Advertisements.ShowResult)Enum.Parse(typeof(UnityEngine.Advertisements.ShowResult), w[1], true); break;
             case "set/4": Set(w[1], w[2], w[3], w[4]); break;
             case "show/1": Show(Object(w[1]), ""); break;
             case "list/0":
@@ -195,7 +197,7 @@ public static class Host
         foreach (Component c in go.GetComponents<Component>())
         {
             string line = c is Text ? "text \"" + ((Text)c).text + "\"" : c is Image ? "sprite " + Describe(((Image)c).sprite)
-                : c is Slider ? "value " + ((Slider)c).value : null;
+                : c is Slider ? "value " + ((Slider)c).value : c is Renderer ? "renderer " + (((Renderer)c).enabled ? "on" : "off") : null;
             if (c is MonoBehaviour)
                 line = c.GetType().Name + (((MonoBehaviour)c).enabled ? "" : " (disabled)") + string.Concat(c.GetType()
                     .GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly).Select(f => " " + f.Name + "=" + Describe(f.GetValue(c))));

@@ -1,5 +1,5 @@
 // Stand-in for the Heyzap ad SDK: no ad is shown; each call prints one line "[heyzap] <call>". A rewarded
-// video is available once fetched and reports itself watched to the end, unless a test sets another result.
+// video is available once fetched and reports itself watched to the end only while Engine.adResult is Finished.
 using UnityEngine;
 
 namespace Heyzap
@@ -18,7 +18,6 @@ namespace Heyzap
 
         static AdDisplayListener listener;
         static bool fetched;
-        public static string result = "incentivized_result_complete";
 
         public static void Fetch() { fetched = true; }
         public static bool IsAvailable() { return fetched; }
@@ -28,7 +27,7 @@ namespace Heyzap
         {
             Debug.Log("[heyzap] HZIncentivizedAd.Show");
             if (listener != null)
-                listener(result, "");
+                listener(Engine.adResult == UnityEngine.Advertisements.ShowResult.Finished ? "incentivized_result_complete" : "incentivized_result_incomplete", "");
         }
     }
 

@@ -24,6 +24,9 @@ public class LevelTests
         Game.Do("frames 1", "tilt 0.7 0 -1", "frames 30");
         Assert.InRange(Game.At("Player").localEulerAngles.y, 10, 20);
         Assert.InRange(Game.At("View").localEulerAngles.y, 10, 30);
+        Game.Do("platform WindowsEditor", "axis -0.7 0", "frames 25");
+        Assert.InRange(Game.At("Player").localEulerAngles.y, 355, 359);
+        Assert.InRange(Game.At("View").localEulerAngles.y, 340, 355);
     }
 
     [Fact]

@@ -59,8 +59,7 @@ public class MissionTests
     public void ASkippedOrFailedVideoGrantsNothing(ShowResult result)
     {
         Game.Start("missions", "Unlockedmissions", 1);
-        Engine.adResult = result;
-        Game.Do("frames 1", "press Missions watch_videoPanel \"ChaseIt Two Enemies\"", "press UnityVideo show_RewardedVideo true", "frames 2");
+        Game.Do("ad " + result, "frames 1", "press Missions watch_videoPanel \"ChaseIt Two Enemies\"", "press UnityVideo show_RewardedVideo true", "frames 2");
         Assert.Equal(1, Game.Pref("Unlockedmissions"));
         Assert.Equal(0, unity_video.level_number);
         Assert.True(Game.Active("VideoPanel"));
@@ -85,16 +84,8 @@ public class MissionTests
         Game.Start("missions", "Unlockedmissions", 2);
         Game.Do("frames 1", "press HeyzapVideo ShowMediationIncentivisedVideoAd");
         Assert.Equal(10000, Game.Pref("cash"));
-        Heyzap.HZIncentivizedAd.result = "incentivized_result_incomplete";
-        try
-        {
-            Game.Do("press Missions watch_videoPanel \"ChaseIt Single Enemy Fast Motion\"", "press HeyzapVideo show_RewardedVideo true",
-                "press HeyzapVideo show_RewardedVideo false");
-        }
-        finally
-        {
-            Heyzap.HZIncentivizedAd.result = "incentivized_result_complete";
-        }
+        Game.Do("ad Skipped", "press Missions watch_videoPanel \"ChaseIt Single Enemy Fast Motion\"", "press HeyzapVideo show_RewardedVideo true",
+            "press HeyzapVideo show_RewardedVideo false");
         Assert.Equal(2, Game.Pref("Unlockedmissions"));
         Assert.Equal(10000, Game.Pref("cash"));
     }
