@@ -203,14 +203,18 @@ public static class Scenes
         player.AddComponent<DamageManager>().HP = 600;
         player.AddComponent<RadarSystem>();
         player.AddComponent<AmmoUsedCost>();
-        player.AddComponent<DistanceManager>();
+        player.AddComponent<DistanceManager>().distance = chaseDistance;
         player.AddComponent<SetHeliSpecs>();
         At(Obj("Camhelper", player, true, "Camhelper"), 0, 5, 0);
         Obj("Rotor", player, true, "RotorBlur").AddComponent<SimpleRotation>();
         TigerRotorRotation tail = At(Obj("TailRotor", player), 0, 2, -10).AddComponent<TigerRotorRotation>();
         tail.speed = 900;
         tail.x = true;
-        GameObject crosshair = At(Obj("Crosshair", player), 0, 0, 80);
+        GameObject cam = MainCamera();
+        cam.AddComponent<SmoothFollowBB>().distance = 30;
+        GameObject view = Obj("View", cam);
+        view.AddComponent<CamController>();
+        GameObject crosshair = At(Obj("Crosshair", view), 0, 0, 110);
         crosshair.transform.localRotation = Quaternion.Euler(0, 180, 0);
         crosshair.AddComponent<Renderer>();
         WeaponLauncher launcher = At(Obj("MissileLauncher", player), 0, -3, 2).AddComponent<WeaponLauncher>();
@@ -239,9 +243,6 @@ public static class Scenes
         gunner.FireForce = 60;
         gunner.Fire = Tex("fire");
 
-        GameObject cam = MainCamera();
-        cam.AddComponent<SmoothFollowBB>().distance = 30;
-        Obj("View", cam).AddComponent<CamController>();
         SmoothFollowBB1 rear = Obj("RearCamera").AddComponent<SmoothFollowBB1>();
         rear.target = player.transform;
         rear.distance = 40;

@@ -2,11 +2,9 @@ using UnityEngine;
 
 public class SetHeliSpecs : MonoBehaviour {
 
-	// Prefix of the chosen helicopter as the hangar spells it; its missile count is kept under this key.
-	public static string heliModelName = "Appche";
+	// Prefix of the chosen helicopter (HeliNum) as the hangar spells it; its missile count is kept under this key.
 	static readonly string[] models = { "Appche", "Tiger", "Cobra", "Havoc", "Mi17" };
-
-	void Awake () {
-		heliModelName = models [Mathf.Clamp (PlayerPrefs.GetInt ("HeliNum", 1), 1, 5) - 1];
+	public static string heliModelName {
+		get { return models [Mathf.Clamp (PlayerPrefs.GetInt ("HeliNum", 1), 1, 5) - 1]; }
 	}
 }

@@ -74,9 +74,6 @@ public class StoreController2 : MonoBehaviour
             PlayerPrefs.SetInt("Havocstat", 1);
             PlayerPrefs.SetInt("Mi17stat", 1);
         }
-        // Written before the read below, so the "Rated" check is always 1 here and the rate prompt
-        // branch does not run.
-        PlayerPrefs.SetInt("Rated", 1);
         LoadVideoAd();
         if (PlayerPrefs.GetInt("Rated", 0) == 0)
         {

@@ -1,5 +1,5 @@
 // Stand-in for the flight-and-weapons kit's AIController: when switched on it hands the player to this enemy's
-// DistanceManager, and this enemy to the player's.
+// DistanceManager, and this enemy to the player's; it takes over the player's chase whenever that has no target.
 using UnityEngine;
 
 public class AIController : MonoBehaviour
@@ -18,5 +18,12 @@ public class AIController : MonoBehaviour
         DistanceManager chaser = player.GetComponent<DistanceManager>();
         if (chaser)
             chaser.target = transform;
+    }
+
+    void Update()
+    {
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        if (player && player.GetComponent<DistanceManager>() && !player.GetComponent<DistanceManager>().target)
+            player.GetComponent<DistanceManager>().target = transform;
     }
 }

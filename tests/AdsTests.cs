@@ -62,6 +62,10 @@ public class AdsTests
         OpenIAB.TestOnlyPayNext();
         Game.Do("press InappPurchases Purchase speed_booster", "frames 3");
         Assert.Equal(1f, PlayerPrefs.GetFloat("SpeedBoost"));
+        Game.Start("mainmenu", "HeliNum", 2);
+        OpenIAB.TestOnlyPayNext();
+        Game.Do("frames 1", "press InappPurchases Purchase missiles_3", "frames 3");
+        Assert.Equal(7, Game.Pref("Tiger"));
     }
 
     [Fact]

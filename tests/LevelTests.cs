@@ -99,13 +99,15 @@ public class LevelTests
     public void RocketsNeedTheCrosshairInsideTheAimCone()
     {
         Game.Start("ChaseIt");
-        Game.Do("wait 0.5");
+        Game.Do("tilt 0 0 -1", "frames 1", "wait 1.1");
         Assert.True(Game.Get<Renderer>("Crosshair").enabled);
         Assert.True(Game.Active("EnemyLifeBar"));
-        Game.At("Crosshair").localPosition = new Vector3(80, 0, 20);
-        Game.Do("frames 1", "press RocketPod rocketFireBtn");
-        Assert.False(Game.Get<Renderer>("Crosshair").enabled);
+        Game.Do("tilt 0.8 0 -1", "wait 3", "press RocketPod rocketFireBtn");
+        Assert.Contains("renderer off", Game.Do("show Crosshair"));
         Assert.Equal(0, Game.Count("Rocket(Clone)"));
+        Game.Do("tilt 0 0 -1", "wait 4", "press RocketPod rocketFireBtn", "frames 1");
+        Assert.Contains("renderer on", Game.Do("show Crosshair"));
+        Assert.Equal(1, Game.Count("Rocket(Clone)"));
     }
 
     [Fact]
@@ -169,7 +171,9 @@ public class LevelTests
         Game.Do("frames 1");
         Assert.Equal("2/2", Game.Text("TargetCounter"));
         PlayerPrefs.SetInt("cash", 3500);
-        Game.Do("set Enemy1 DamageManager HP 0", "set Enemy2 DamageManager HP 0", "frames 2");
+        Game.Do("set Enemy2 DamageManager HP 0", "frames 2");
+        Assert.Equal("Enemy1", Game.Get<DistanceManager>("Player").target.name);
+        Game.Do("set Enemy1 DamageManager HP 0", "frames 2");
         Pause pause = Game.Get<Pause>("Plane");
         Assert.Equal("0/2", Game.Text("TargetCounter"));
         Assert.Equal(500, Game.Get<DamageManager>("Player").HP);
@@ -282,14 +286,17 @@ public class LevelTests
     }
 
     [Fact]
-    public void EnemiesInRangeSwitchOnPairUpWithThePlayerAndTakeTheirWaypoint()
+    public void EnemiesInRangeSwitchOnKeepTheLevelsChaseDistanceAndTakeTheirWaypoint()
     {
-        Game.Start("ChaseIt");
+        Game.Start("ChaseIt Single Enemy Fast Motion");
         Game.Do("frames 1");
         Assert.True(Game.Get<FlightSystem>("Enemy1").enabled);
         Assert.True(Game.Get<FlightOnHit>("Enemy1").enabled);
         Assert.Equal("Player", Game.Get<DistanceManager>("Enemy1").target.name);
         Assert.Equal("Enemy1", Game.Get<DistanceManager>("Player").target.name);
+        Game.Do("wait 5");
+        Assert.InRange(Game.At("Enemy1").position.z, 450, 550);
+        Assert.InRange(Game.At("Enemy1").position.z - Game.At("Player").position.z, 50, 70);
         Game.At("Enemy1").position = Game.At("Waypoint1").position;
         Game.Do("frames 1");
         Assert.Equal("Waypoint2", Game.Get<FlightSystem>("Enemy1").target.name);

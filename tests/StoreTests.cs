@@ -50,15 +50,25 @@ public class StoreTests
     }
 
     [Fact]
-    public void HangarRateVideoAndUpgradeButtons()
+    public void HangarRatePromptOnceARunAfterALevelUntilRatedAndVideoAndUpgradeButtons()
     {
-        Game.Start("store2");
-        string output = Game.Do("frames 1", "press Hangar rate", "press Hangar ShowVideoAd", "press Hangar unity_video_ad");
+        Game.Start("ChaseIt");
+        StoreController2.RateShown = false;
+        Game.Do("frames 1", "press Plane Menu", "wait 3");
+        Assert.True(Game.Active("RateUs"));
+        Game.Do("press Hangar DissmisRate");
+        Assert.False(Game.Active("RateUs"));
+        string output = Game.Do("load store2", "frames 1");
+        Assert.False(Game.Active("RateUs"));
+        output += Game.Do("press Hangar rate", "press Hangar ShowVideoAd", "press Hangar unity_video_ad");
         Assert.Contains("[apptracker] loadModuleToCache video", output);
         Assert.Contains("OpenURL https://play.google.com/", output);
         Assert.Contains("[ads] ShowLeadboltVideoAd", output);
         Assert.Contains("[ads] ShowUnityADS", output);
         Assert.Equal(1, Game.Pref("Rated"));
+        StoreController2.RateShown = false;
+        Game.Do("load store2", "frames 1");
+        Assert.False(Game.Active("RateUs"));
         Game.Do("press Hangar Upgrde", "frames 1");
         Assert.Equal("store2", MainMenuController.PreviousScene);
         Assert.Equal("upgradescene", Game.Scene);
