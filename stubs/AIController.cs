@@ -23,7 +23,8 @@ public class AIController : MonoBehaviour
     void Update()
     {
         GameObject player = GameObject.FindGameObjectWithTag("Player");
-        if (player && player.GetComponent<DistanceManager>() && !player.GetComponent<DistanceManager>().target)
-            player.GetComponent<DistanceManager>().target = transform;
+        DistanceManager chaser = player ? player.GetComponent<DistanceManager>() : null;
+        if (chaser && !chaser.target)
+            chaser.target = transform;
     }
 }
