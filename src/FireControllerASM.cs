@@ -42,6 +42,11 @@ public class FireControllerASM : MonoBehaviour {
 	
 	void OnDestroy()
 	{
+		TouchHandler.SharedHandler().onTouchesBegin -= Begin;
+		TouchHandler.SharedHandler().onTouchesEnded -= Ended;
+		TouchHandler.SharedHandler().onTouchesCancelled -= Cancelled;
+		TouchHandler.SharedHandler().onTouchesMoved -= Moved;
+		TouchHandler.SharedHandler().onTouchesStationary -= Stationary;
 	}
 	void Start(){
 		// Starting on the left matches chk being 0 (even), so the left launcher always fires

@@ -114,6 +114,11 @@ public class FireControllerBullet : MonoBehaviour {
 	}
 	void OnDestroy()
 	{
+		TouchHandler.SharedHandler ().onTouchesBegin -= Begin1;
+		TouchHandler.SharedHandler ().onTouchesEnded -= Ended1;
+		TouchHandler.SharedHandler ().onTouchesCancelled -= Cancelled1;
+		TouchHandler.SharedHandler ().onTouchesMoved -= Moved1;
+		TouchHandler.SharedHandler ().onTouchesStationary -= Stationary1;
 	}
 	// Update is called once per frame
 	void Update () {

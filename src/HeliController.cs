@@ -104,6 +104,11 @@ public class HeliController : MonoBehaviour
 
 	void OnDestroy ()
 	{
+		TouchHandler.SharedHandler ().onTouchesBegin -= Begin2;
+		TouchHandler.SharedHandler ().onTouchesEnded -= Ended2;
+		TouchHandler.SharedHandler ().onTouchesCancelled -= Cancelled2;
+		TouchHandler.SharedHandler ().onTouchesMoved -= Moved2;
+		TouchHandler.SharedHandler ().onTouchesStationary -= Stationary2;
 	}
 
 	Rect RectForward;

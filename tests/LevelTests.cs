@@ -238,11 +238,17 @@ public class LevelTests
     public void ThePlayerLosingAllHpShowsTheGameOverDialogAfterTwoSeconds()
     {
         Game.Start("ChaseIt");
+        Transform player = Game.At("Player");
         Game.Do("frames 1", "set Player DamageManager HP 0", "frames 1");
         Assert.True(Pause.Gameover);
+        Vector3 wreck = player.position;
+        Game.Do("wait 0.5", "tap 1700 480", "tap 1700 180");
+        Assert.Equal(0, Game.Count("Rocket(Clone)") + Game.Count("Bullet(Clone)") + Game.Count("Splash(Clone)"));
+        Game.Do("hold 100 230 30");
+        Assert.Equal(wreck, player.position);
         Assert.False(Game.Active("TopBar"));
         Assert.NotEqual("", Game.Text("GameOverTip"));
-        Game.Do("wait 1.9");
+        Game.Do("wait 0.7");
         Assert.False(Game.Active("GameOverDialog"));
         Game.Do("wait 0.2", "key Escape");
         Assert.True(Game.Active("GameOverDialog"));
