@@ -56,8 +56,9 @@ public class SplashManager : MonoBehaviour {
 
             if (loading.isDone)
             {
-                // Either this or the coroutine may destroy the object first once loading is done;
-                // timeScale is restored in case a paused level led here.
+                // Either this or the coroutine may destroy the object first once loading is done, so
+                // both hide the interstitial; timeScale is restored in case a paused level led here.
+                AdsManager.SharedObject ().HideAdmobInterstitial ();
                 DestroyImmediate(gameObject);
 			    Time.timeScale = 1f;
 
