@@ -144,9 +144,7 @@ public class unity_video : MonoBehaviour {
                         if (PlayerPrefs.GetInt("Missile") == 1)
                         {
                             WeaponLauncher._adMissile(1);
-                            // The Object cast applies Unity's check, which also treats destroyed
-                            // components as absent.
-                            if ((Object)WeaponLauncher_obj)
+                            if (WeaponLauncher_obj)
                             {
                                 WeaponLauncher_obj.BroadcastMessage("refill_Missile_slider", SendMessageOptions.DontRequireReceiver);
                             }
@@ -158,7 +156,7 @@ public class unity_video : MonoBehaviour {
                     {
                         if (PlayerPrefs.GetInt("Boost") == 1)
                         {
-                            if ((Object)SpeedBooster_obj)
+                            if (SpeedBooster_obj)
                             {
                                 SpeedBooster._halfBoost();
                             }
